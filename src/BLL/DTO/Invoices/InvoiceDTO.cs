@@ -1,0 +1,26 @@
+using BLL.DTO.Flats;
+
+namespace BLL.DTO.Invoices
+{
+    public class InvoiceDTO
+    {
+        public int Id { get; set; }
+
+        public InvoiceStatus Status { get; set; }
+
+        public string? Title { get; set; }
+
+        public string? Description { get; set; }
+
+        public string? Comment { get; set; }
+
+        public decimal Value { get; set; }
+
+        public DateTime CreateTime { get; set; }
+
+        public DateTime EndTime { get; set; }
+
+        public FlatDTO Flat { get; set; }
+
+    }
+}

@@ -1,0 +1,39 @@
+using Common.Enums;
+
+namespace BLL.DTO.Landlords
+{
+    public class LandlordCreateDTO
+    {
+        public string? FirstName { get; set; }
+
+        public string? LastName { get; set; }
+
+        public string? Email { get; set; }
+
+        public string? PhoneNumber { get; set; }
+
+        public UserStatus Status { get; set; }
+
+        public string? PasswordHash { get; set; }
+
+        public string? Salt { get; set; }
+
+        public DateTime CreateTime { get; set; }
+
+        public DateTime UpdateTime { get; set; }
+
+        public Role Role { get; set; }
+
+        public string? Comment { get; set; }
+
+        public string? AccountNumber { get; set; }
+
+        public LandlordCreateDTO()
+        {
+            CreateTime = DateTime.UtcNow;
+            UpdateTime = DateTime.UtcNow;
+            Role = Role.Мanager;
+        }
+
+    }
+}

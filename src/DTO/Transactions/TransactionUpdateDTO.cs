@@ -1,0 +1,30 @@
+using Common.Enums;
+
+namespace BLL.DTO.Transactions
+{
+    public class TransactionUpdateDTO
+    {
+        public int Id { get; set; }
+
+        public decimal Sum { get; set; }
+
+        public string Description { get; set; }
+
+        public DateTime PaymentTime { get; set; }
+
+        public int? InternalFlatId { get; set; }
+
+        public DateTime UpdateTime { get; set; }
+
+        public string SourceFile { get; set; }
+
+        public TransactionStatus Status { get; set; }
+
+        public int FlatId { get; set; }
+
+        public TransactionUpdateDTO()
+        {
+            UpdateTime = DateTime.UtcNow;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Common.Enums;
+
+namespace BLL.DTO.Expenses
+{
+    public class ExpensesDTO
+    {
+        public int Id { get; set; }
+
+        public ExpensesType Type { get; set; }
+
+        public ExpensesStatus Status { get; set; }
+
+        public DateTime CreateTime { get; set; }
+
+        public decimal? Value { get; set; }
+
+        public string? AccountNumber { get; set; }
+
+        public int FlatId { get; set; }
+    }
+}

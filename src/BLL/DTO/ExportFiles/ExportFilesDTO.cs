@@ -1,0 +1,17 @@
+namespace BLL.DTO.ExportFiles
+{
+    public class ExportFilesDTO
+    {
+        public int Id { get; set; }
+
+        public string? FileName { get; set; }
+
+        public int CountAll { get; set; }
+
+        public int CountSuccessful { get; set; }
+
+        public string? Hash { get; set; }
+
+        public DateTime CreateTime { get; set; }
+    }
+}

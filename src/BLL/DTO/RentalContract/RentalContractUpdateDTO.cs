@@ -1,0 +1,19 @@
+using Common.Enums;
+
+namespace BLL.DTO.RentalContract
+{
+    public class RentalContractUpdateDTO
+    {
+        public int Id { get; set; }
+
+        public RentalContractStatus Status { get; set; }
+
+        public DateTime StartDate { get; set; }
+
+        public DateTime EndDate { get; set; }
+
+        public decimal RentPrice { get; set; }
+
+        public decimal HGMTFee { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+namespace BLL.DTO.Tenant
+{
+    public class TenantUpdateDTO
+    {
+        public int Id { get; set; }
+
+        public string? FirstName { get; set; }
+
+        public string? LastName { get; set; }
+
+        public string? Email { get; set; }
+
+        public string? PhoneNumber { get; set; }
+
+        public DateTime UpdateTime { get; set; }
+
+        public string? Comment { get; set; }
+
+        public TenantUpdateDTO()
+        {
+            UpdateTime = DateTime.UtcNow;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using BLL.DTO.Documents;
+
+namespace BLL.Interfaces
+{
+    public interface IDocumentService : IService<DocumentDTO>
+    {
+        Task<int> Create(DocumentCreateDTO item);
+    }
+}

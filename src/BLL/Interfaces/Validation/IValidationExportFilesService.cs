@@ -1,0 +1,7 @@
+namespace BLL.Interfaces.Validation
+{
+    public interface IValidationExportFilesService
+    {
+        Task<bool> CanSync(string hash);
+    }
+}

@@ -1,0 +1,11 @@
+namespace Common.Enums
+{
+    public enum ExpensesType
+    {
+        Rent,
+        Administrations,
+        Utilities,
+        Gas,
+        Assessment
+    }
+}

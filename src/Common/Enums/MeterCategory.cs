@@ -1,0 +1,10 @@
+namespace Common.Enums
+{
+    public enum MeterCategory
+    {
+        Cold,
+        Hot,
+        Day,
+        Night
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.Enums
+{
+    public enum MeterType
+    {
+        Electricity,
+        Water,
+        Gas,
+        Heating
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Enums
+{
+    public enum Role
+    {
+        Мanager,
+        Tenant,
+        Employee
+    }
+}

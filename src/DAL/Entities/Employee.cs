@@ -1,0 +1,6 @@
+namespace DAL.Entities
+{
+    public class Employee : User
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Entities
+{
+    public class Landlord : User
+    {
+        public string? AccountNumber { get; set; }
+    }
+}

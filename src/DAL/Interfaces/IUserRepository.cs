@@ -1,0 +1,9 @@
+using DAL.Entities;
+
+namespace DAL.Interfaces
+{
+    public interface IUserRepository : IRepository<User>
+    {
+        Task<User> GetById(int id);
+    }
+}

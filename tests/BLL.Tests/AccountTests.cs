@@ -1,5 +1,4 @@
 using BLL.DTO.Employees;
-using BLL.DTO.Flats;
 using BLL.DTO.Landlords;
 using BLL.DTO.Tenant;
 using BLL.DTO.Users;
@@ -11,17 +10,6 @@ namespace BLL.Tests
 {
     public class AccountTests : DbTest
     {
-        private async Task<int> IdOf(string email)
-        {
-            return (await Uow.UserRepository.GetByPredicate(x => x.Email == email)).Single().Id;
-        }
-
-        private async Task<int> CreateLandlord(string email)
-        {
-            await new LandlordService(Uow, Mapper).Create(new LandlordCreateDTO { FirstName = "Anna", Email = email, PasswordHash = "pass-1", AccountNumber = "UA01" });
-            return await IdOf(email);
-        }
-
         [Fact]
         public async Task Landlords_are_created_listed_updated_and_deleted()
         {
@@ -48,14 +36,14 @@ namespace BLL.Tests
         {
             var validation = new LandlordValidationService(Uow);
             var id = await CreateLandlord("a@example.com");
-            await new TenantService(Uow, Mapper).Create(new TenantCreateDTO { Email = "t@example.com", PasswordHash = "pass-2" });
+            var tenant = await CreateTenant("t@example.com");
             Assert.True(await validation.CanDeleteLandlord(id));
 
-            await new FlatService(Uow, Mapper).Create(new FlatCreateDTO { InternalId = 7, LandlordId = id });
+            await CreateFlat(id, 7);
 
             Assert.False(await validation.CanDeleteLandlord(id));
             Assert.True(await validation.CanBlockLandlord(id));
-            Assert.False(await validation.CanBlockLandlord(await IdOf("t@example.com")));
+            Assert.False(await validation.CanBlockLandlord(tenant));
             Assert.False(await validation.CanDeleteLandlord(id + 100));
         }
 
@@ -96,12 +84,10 @@ namespace BLL.Tests
             var tenants = new TenantService(Uow, Mapper);
             var employees = new EmployeeService(Uow, Mapper);
             var landlord = await CreateLandlord("a@example.com");
-            await tenants.Create(new TenantCreateDTO { Email = "t@example.com", PasswordHash = "pass-1" });
-            await employees.Create(new EmployeeCreateDTO { Email = "e@example.com", PasswordHash = "pass-1" });
 
             await landlords.Block(landlord, true);
-            await tenants.Block(await IdOf("t@example.com"), true);
-            await employees.Block(await IdOf("e@example.com"), true);
+            await tenants.Block(await CreateTenant("t@example.com"), true);
+            await employees.Block(await CreateEmployee("e@example.com"), true);
 
             var users = new UserService(NewUnitOfWork(), Mapper);
             var login = new LoginService(NewUnitOfWork(), Mapper);

@@ -1,5 +1,3 @@
-using BLL.DTO.Landlords;
-using BLL.DTO.Tenant;
 using BLL.Services;
 using Common.Enums;
 
@@ -7,16 +5,10 @@ namespace BLL.Tests
 {
     public class LoginTests : DbTest
     {
-        private async Task<int> CreateLandlord()
-        {
-            await new LandlordService(Uow, Mapper).Create(new LandlordCreateDTO { Email = "anna@example.com", PasswordHash = "secret-1" });
-            return (await Uow.UserRepository.GetByPredicate(x => x.Email == "anna@example.com")).Single().Id;
-        }
-
         [Fact]
         public async Task Landlord_logs_in_with_its_password_only()
         {
-            await CreateLandlord();
+            await CreateLandlord("anna@example.com", "secret-1");
             var login = new LoginService(NewUnitOfWork(), Mapper);
 
             var user = await login.Login("anna@example.com", "secret-1");
@@ -30,10 +22,10 @@ namespace BLL.Tests
         [Fact]
         public async Task Tenant_logs_in_through_the_same_user_table()
         {
-            await CreateLandlord();
-            await new TenantService(Uow, Mapper).Create(new TenantCreateDTO { Email = "ivan@example.com", PasswordHash = "secret-2" });
+            await CreateLandlord("anna@example.com", "secret-1");
+            await CreateTenant("ivan@example.com");
 
-            var user = await new LoginService(NewUnitOfWork(), Mapper).Login("ivan@example.com", "secret-2");
+            var user = await new LoginService(NewUnitOfWork(), Mapper).Login("ivan@example.com", "pass-1");
 
             Assert.Equal(Role.Tenant, user.Role);
         }
@@ -41,7 +33,7 @@ namespace BLL.Tests
         [Fact]
         public async Task Reset_password_gives_a_new_password_that_replaces_the_old_one()
         {
-            await CreateLandlord();
+            await CreateLandlord("anna@example.com", "secret-1");
 
             var newPassword = await new LoginService(Uow, Mapper).ResetPassword("anna@example.com");
 
@@ -53,7 +45,7 @@ namespace BLL.Tests
         [Fact]
         public async Task Refresh_token_is_stored_with_its_expiry_and_finds_its_user()
         {
-            var id = await CreateLandlord();
+            var id = await CreateLandlord("anna@example.com", "secret-1");
 
             await new LoginService(Uow, Mapper).UpdateRefreshToken(id, "token-1", TimeSpan.FromMinutes(30));
 

@@ -40,6 +40,7 @@ public class TransactionService(IUnitOfWork uow, IMapper mapper) : ITransactionS
     {
         var transaction = _mapper.Map<TransactionCreateDTO, Transaction>(item);
         await _uow.TransactionRepository.Create(transaction);
+        _uow.Commit();
         return transaction.Id;
     }
 
@@ -59,7 +60,7 @@ public class TransactionService(IUnitOfWork uow, IMapper mapper) : ITransactionS
             var updatedItem = _mapper.Map<TransactionUpdateDTO, Transaction>(item, oldItem);
             if (flat != null)
             {
-                updatedItem.InternalFlatId = flat.Id;
+                updatedItem.InternalFlatId = flat.InternalId;
             }
 
             await _uow.TransactionRepository.Update(updatedItem);

@@ -84,18 +84,32 @@ namespace BLL.Tests
             var tenants = new TenantService(Uow, Mapper);
             var employees = new EmployeeService(Uow, Mapper);
             var landlord = await CreateLandlord("a@example.com");
+            var tenant = await CreateTenant("t@example.com");
+            var employee = await CreateEmployee("e@example.com");
+            var emails = new[] { "a@example.com", "t@example.com", "e@example.com" };
 
+            await landlords.Block(landlord, false);
+            await tenants.Block(tenant, false);
+            await employees.Block(employee, false);
+            foreach (var email in emails)
+            {
+                Assert.NotNull(await new LoginService(NewUnitOfWork(), Mapper).Login(email, "pass-1"));
+            }
+
+            await new LoginService(Uow, Mapper).UpdateRefreshToken(landlord, "token-1", TimeSpan.FromMinutes(30));
             await landlords.Block(landlord, true);
-            await tenants.Block(await CreateTenant("t@example.com"), true);
-            await employees.Block(await CreateEmployee("e@example.com"), true);
+            await tenants.Block(tenant, true);
+            await employees.Block(employee, true);
 
             var users = new UserService(NewUnitOfWork(), Mapper);
             var login = new LoginService(NewUnitOfWork(), Mapper);
-            foreach (var email in new[] { "a@example.com", "t@example.com", "e@example.com" })
+            foreach (var email in emails)
             {
                 Assert.Equal(UserStatus.Blocked, (await users.GetById(await IdOf(email))).Status);
                 Assert.Null(await login.Login(email, "pass-1"));
             }
+            Assert.Null(await login.VerifyRefreshToken("token-1"));
+            Assert.Null(await login.VerifyRefreshToken("1"));
 
             await landlords.Block(landlord, false);
             Assert.Equal(UserStatus.Active, (await new LandlordService(NewUnitOfWork(), Mapper).GetById(landlord)).Status);

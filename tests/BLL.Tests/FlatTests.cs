@@ -103,6 +103,9 @@ namespace BLL.Tests
             Assert.Equal(ExpensesStatus.Paid, (await read.GetById(notify.expensesId)).Status);
             Assert.Equal(3, (await read.GetAll()).Count());
             Assert.Equal(notify.expensesId, (await read.GetAllByFlatId(flat)).First().Id);
+
+            var withoutTenant = await CreateExpense(await CreateFlat(await IdOf("a@example.com"), 2), ExpensesType.Rent, ExpensesStatus.NotPaid, 10);
+            Assert.Null(await read.GetTenantByExpensesId(withoutTenant.expensesId));
         }
 
         [Fact]

@@ -54,7 +54,7 @@ namespace BLL.Services
             var s = await _uow.ExpensesRepository.GetByPredicate(x => x.Id == id);
             var expenses = s.FirstOrDefault();
             var flat = (await _uow.FlatRepository.GetByPredicate(x => x.Id == expenses.FlatId)).FirstOrDefault();
-            var tenant = flat.RentalContracts.FirstOrDefault(x => x.Status == Common.Enums.RentalContractStatus.Active).Tenant;
+            var tenant = flat.RentalContracts.FirstOrDefault(x => x.Status == Common.Enums.RentalContractStatus.Active)?.Tenant;
             var tenantDTO = _mapper.Map<Tenant, TenantDTO>(tenant);
 
             return tenantDTO;

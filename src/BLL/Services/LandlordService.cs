@@ -85,8 +85,11 @@ namespace BLL.Services
             if (oldItem is not null)
             {
                 oldItem.Status = blocked ? UserStatus.Blocked : UserStatus.Active;
-                oldItem.RefreshToken = "1";
-                oldItem.PasswordHash = "1";
+                if (blocked)
+                {
+                    oldItem.RefreshToken = null;
+                    oldItem.PasswordHash = "1";
+                }
 
                 await _uow.LandlordRepository.Update(oldItem);
                 _uow.Commit();

@@ -60,8 +60,11 @@ public class TenantService(IUnitOfWork uow, IMapper mapper) : ITenantService
         if (oldItem != null)
         {
             oldItem.Status = blocked ? UserStatus.Blocked : UserStatus.Active;
-            oldItem.RefreshToken = "1";
-            oldItem.PasswordHash = "1";
+            if (blocked)
+            {
+                oldItem.RefreshToken = null;
+                oldItem.PasswordHash = "1";
+            }
             await _uow.TenantRepository.Update(oldItem);
             _uow.Commit();
         }

@@ -21,8 +21,8 @@ namespace BLL.Services
 
         public async Task<IEnumerable<ExpensesDTO>> GetAll()
         {
-            var allExpensess = await _uow.ExpensesRepository.GetAll();
-            var allExpensesDTOs = _mapper.Map<IEnumerable<Expenses>, IEnumerable<ExpensesDTO>>(allExpensess);
+            var allExpenses = await _uow.ExpensesRepository.GetAll();
+            var allExpensesDTOs = _mapper.Map<IEnumerable<Expenses>, IEnumerable<ExpensesDTO>>(allExpenses);
 
             return allExpensesDTOs;
         }
@@ -43,16 +43,15 @@ namespace BLL.Services
 
         public async Task<IEnumerable<ExpensesDTO>> GetAllByFlatId(int flatId)
         {
-            var allExpensess = await _uow.ExpensesRepository.GetByPredicate(x => x.FlatId == flatId);
-            var allExpensesDTOs = _mapper.Map<IEnumerable<Expenses>, IEnumerable<ExpensesDTO>>(allExpensess);
+            var allExpenses = await _uow.ExpensesRepository.GetByPredicate(x => x.FlatId == flatId);
+            var allExpensesDTOs = _mapper.Map<IEnumerable<Expenses>, IEnumerable<ExpensesDTO>>(allExpenses);
 
             return allExpensesDTOs.OrderByDescending(x => x.Id);
         }
 
         public async Task<TenantDTO> GetTenantByExpensesId(int id)
         {
-            var s = await _uow.ExpensesRepository.GetByPredicate(x => x.Id == id);
-            var expenses = s.FirstOrDefault();
+            var expenses = (await _uow.ExpensesRepository.GetByPredicate(x => x.Id == id)).FirstOrDefault();
             var flat = (await _uow.FlatRepository.GetByPredicate(x => x.Id == expenses.FlatId)).FirstOrDefault();
             var tenant = flat.RentalContracts.FirstOrDefault(x => x.Status == Common.Enums.RentalContractStatus.Active)?.Tenant;
             var tenantDTO = _mapper.Map<Tenant, TenantDTO>(tenant);
@@ -62,9 +61,9 @@ namespace BLL.Services
 
         public async Task<ExpensesNotifyDTO> Create(ExpensesCreateDTO item)
         {
-            var new_item = _mapper.Map<Expenses>(item);
+            var newItem = _mapper.Map<Expenses>(item);
 
-            await _uow.ExpensesRepository.Create(new_item);
+            await _uow.ExpensesRepository.Create(newItem);
             _uow.Commit();
 
             var flat = (await _uow.FlatRepository.GetFullModels(x => x.Id == item.FlatId)).FirstOrDefault();
@@ -77,7 +76,7 @@ namespace BLL.Services
 
             var expensesNotify = new ExpensesNotifyDTO()
             {
-                expensesId = new_item.Id,
+                expensesId = newItem.Id,
                 Tenant = _mapper.Map<TenantDTO>(tenant),
                 Value = expenses.Sum(x => x.Value),
             };
@@ -150,13 +149,13 @@ namespace BLL.Services
         {
             var actualUtilities = costs.Where(x => x.Type == ExpensesType.Utilities).MaxBy(x => x.CreateTime);
 
-            var newUtilieDTO = actualUtilities != null
+            var newUtilitiesDTO = actualUtilities != null
                 ? new ExpensesCreateDTO(ExpensesType.Utilities, ExpensesStatus.NotPaid, DateTime.UtcNow, actualUtilities.Value.Value, actualUtilities.AccountNumber, actualUtilities.FlatId)
                 : new ExpensesCreateDTO(ExpensesType.Utilities, ExpensesStatus.NotPaid, DateTime.UtcNow, 0, "000", flatId);
 
-            var newUtilie = _mapper.Map<Expenses>(newUtilieDTO);
+            var newUtilities = _mapper.Map<Expenses>(newUtilitiesDTO);
 
-            await _uow.ExpensesRepository.Create(newUtilie);
+            await _uow.ExpensesRepository.Create(newUtilities);
         }
 
         private async Task AddGas(IEnumerable<Expenses> costs, int flatId)

@@ -44,7 +44,7 @@ namespace BLL.Services
 			if (export != null)
 			{
 				await _uow.ExportFilesRepository.Delete(x => x.Id == id.Value);
-				await _uow.TransactionRepository.Delete(X => X.ExportFilesId == id.Value);
+				await _uow.TransactionRepository.Delete(x => x.ExportFilesId == id.Value);
 				_uow.Commit();
 			}
 		}

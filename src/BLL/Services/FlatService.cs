@@ -69,10 +69,10 @@ namespace BLL.Services
 
         private decimal GetSumRent(IList<Expenses> expenses)
         {
-            var rents = expenses.FirstOrDefault(x => x.Status == ExpensesStatus.Active && x.Type == ExpensesType.Rent);
+            var rent = expenses.FirstOrDefault(x => x.Status == ExpensesStatus.Active && x.Type == ExpensesType.Rent);
 
-            return rents != null
-                ? rents.Value!.Value
+            return rent != null
+                ? rent.Value!.Value
                 : decimal.Zero;
         }
 

@@ -35,11 +35,11 @@ namespace BLL.Services
         /// <inheritdoc/>
         public async Task<InvoiceDTO> GetById(int? id)
         {
-            Invoice Invoice = await _uow.InvoiceRepository.GetByID(id!.Value);
+            Invoice invoice = await _uow.InvoiceRepository.GetByID(id!.Value);
 
-            InvoiceDTO InvoiceDTO = _mapper.Map<Invoice, InvoiceDTO>(Invoice);
+            InvoiceDTO invoiceDTO = _mapper.Map<Invoice, InvoiceDTO>(invoice);
 
-            return InvoiceDTO;
+            return invoiceDTO;
         }
 
         /// <inheritdoc/>
